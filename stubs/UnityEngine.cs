@@ -260,12 +260,12 @@ public static class Player
         b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);
     }
 
-    // Colliders are spheres as wide as localScale.x. Pairs are held both ways round, so that both
-    // sides get OnTriggerEnter when one begins to overlap.
+    // Colliders are spheres as wide as localScale.x; pairs with a Rigidbody are held both ways
+    // round, so that both sides get OnTriggerEnter when one begins to overlap.
     private static void Triggers()
     {
         Collider[] all = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray();
-        HashSet<(Collider, Collider)> now = all.SelectMany(a => all.Where(b => a != b && Overlap(a.transform, b.transform)).Select(b => (a, b))).ToHashSet();
+        HashSet<(Collider, Collider)> now = all.Where(a => a.GetComponent<Rigidbody>() != null).SelectMany(a => all.Where(b => a != b && Overlap(a.transform, b.transform)).SelectMany(b => new[] { (a, b), (b, a) })).ToHashSet();
         foreach ((Collider self, Collider other) in now.Except(touching))
         {
             foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>())
@@ -279,6 +279,6 @@ public static class Player
     private static bool Overlap(Transform a, Transform b)
     {
         float dx = a.position.x - b.position.x, dy = a.position.y - b.position.y, dz = a.position.z - b.position.z;
-        return (a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && MathF.Sqrt(dx * dx + dy * dy + dz * dz) < (a.localScale.x + b.localScale.x) / 2;
+        return MathF.Sqrt(dx * dx + dy * dy + dz * dz) < (a.localScale.x + b.localScale.x) / 2;
     }
 }
