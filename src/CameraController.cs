@@ -30,6 +30,8 @@ public class CameraController : MonoBehaviour
             {
                 transform.localPosition = new Vector3(camX, camY, (camZ < 0.0f) ? camZMin : ((camZ > 0.0f) ? camZMax : camZ));
             }
+            // The pan below writes camZ back.
+            camZ = transform.position.z;
         }
 
         // Each held arrow moves 0.1 per frame, so pan speed follows the frame rate.

@@ -28,8 +28,8 @@ public class Pencil : MonoBehaviour
 
     void Update()
     {
-        // An empty field counts as 0; non-numeric text makes Convert throw.
-        this.rot = System.Convert.ToInt32((this.input.text == "") ? "0" : this.input.text);
+        // An empty or non-numeric field counts as 0.
+        int.TryParse(this.input.text, out this.rot);
         // Angle is clamped to 0..180 degrees per Z or X press.
         if(this.rot > 180)
         {
@@ -70,7 +70,8 @@ public class Pencil : MonoBehaviour
     {
         if(travelMode)
         {
-        Vector3 currentPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        // At depth 0 every screen point is the camera itself.
+        Vector3 currentPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition + new Vector3(0, 0, -Camera.main.transform.position.z));
         // Keeps the pen on the z = 0 drawing plane whatever the camera depth.
         currentPosition.z = 0;
             this.gameObject.transform.position = currentPosition;

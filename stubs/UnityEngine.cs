@@ -44,7 +44,6 @@ public class Object
     // Deferred to the end of the frame, as the engine does.
     public static void Destroy(Object obj) => Player.dead.Add((GameObject)obj);
 
-    // Parents don't move their children here, so worldPositionStays changes nothing.
     public static GameObject Instantiate(GameObject original, Transform parent, bool worldPositionStays)
     {
         GameObject copy = new GameObject(original.name + "(Clone)");
@@ -104,16 +103,17 @@ public class MonoBehaviour : Component
 {
 }
 
-// Parents don't move their children: position and localPosition are one value.
+// Parents don't move their children: position and localPosition are one value, and
+// worldPositionStays changes nothing.
 public class Transform : Component, IEnumerable
 {
     public Vector3 position, localScale = new Vector3(1, 1, 1);
     public Quaternion rotation;
     public Transform parent;
 
-    public Vector3 localPosition { get => this.position; set => this.position = value; }
+    public Vector3 localPosition { set => this.position = value; }
 
-    public Quaternion localRotation { get => this.rotation; set => this.rotation = value; }
+    public Quaternion localRotation { set => this.rotation = value; }
 
     public void Translate(float x, float y, float z) => this.position += new Vector3(x, y, z);
 
@@ -168,7 +168,6 @@ public enum KeyCode
     UpArrow, DownArrow, RightArrow, LeftArrow, Z, X, S, Escape, Mouse0, Mouse1, Mouse2
 }
 
-// Filled by the host before each frame.
 public static class Input
 {
     public static HashSet<KeyCode> held = new();
@@ -261,7 +260,7 @@ public static class Player
     }
 
     // Colliders are spheres as wide as localScale.x; pairs with a Rigidbody are held both ways
-    // round, so that both sides get OnTriggerEnter when one begins to overlap.
+    // round, so both sides get OnTriggerEnter.
     private static void Triggers()
     {
         Collider[] all = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToArray();

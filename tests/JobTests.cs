@@ -39,10 +39,10 @@ public class JobTests
     }
 
     [Fact]
-    public void PenFollowsTheMouseOrWithTheMiddleButtonTheCamera()
+    public void PenFollowsTheMouseOrWithTheMiddleButtonThroughTheCamera()
     {
         this.Sees("pen 10 5 0 ", "mouse=500,250");
-        this.Sees("pen 0.1 0 0 ", "Mouse2 RightArrow", "");
+        this.Sees("pen 0.1 -5 0 ", "Mouse2 RightArrow", "");
         this.Sees("pen 10 5 0 ", "Mouse2", "");
     }
 
@@ -51,13 +51,13 @@ public class JobTests
     {
         this.Sees("turned 90 ", "degrees=90 Z", "Z");
         this.Sees("turned -90 ", "degrees=200 X");
-        this.Sees("turned -90 ", "degrees= Z");
+        this.Sees("turned -90 ", "degrees=- Z");
     }
 
     [Fact]
     public void SlidersSetThePensColourAndGlow()
     {
-        this.Sees("tab 51 102 153 ", "red=0.2 green=0.4 blue=0.6");
+        this.scene.Frame("red=0.2 green=0.4 blue=0.6");
         Material material = this.scene.pencil.GetComponent<MeshRenderer>().material;
         Color expected = new Color(0.2f, 0.4f, 0.6f, 1);
         Assert.Equal((expected, expected), (material.color, material.GetColor("_EmissionColor")));
@@ -66,7 +66,7 @@ public class JobTests
     [Fact]
     public void SizeScalesThePenOnEveryAxis()
     {
-        this.Sees("tab 0 0 0 2 ", "size=2");
+        this.scene.Frame("size=2");
         Assert.Equal(new Vector3(2, 2, 2), this.scene.pencil.transform.localScale);
     }
 
@@ -89,7 +89,7 @@ public class JobTests
     public void ArrowsPanTheCamera()
     {
         this.Sees("camera 0.2 0.2 -10 ", "UpArrow RightArrow", "UpArrow RightArrow");
-        this.Sees("camera 0.1 0.1 -10 ", "DownArrow LeftArrow");
+        this.Sees("camera 0.1 0.1 -9.5 ", "DownArrow LeftArrow scroll=0.1");
     }
 
     [Fact]
