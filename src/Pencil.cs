@@ -18,10 +18,10 @@ public class Pencil : MonoBehaviour
 
     void Start()
     {
-        this.container = GameObject.Find("Container").gameObject;
-        this.pencil = GameObject.Find("Pencil").gameObject;
+        this.container = GameObject.Find("Container");
+        this.pencil = GameObject.Find("Pencil");
         this.leadColor = lead.GetComponent<MeshRenderer>();
-        this.pencilColor = (this.transform).GetComponent<MeshRenderer>();
+        this.pencilColor = this.transform.GetComponent<MeshRenderer>();
         this.input = GameObject.Find("DegreesField").GetComponent<InputField>();
         this.OnEdit();
     }
@@ -43,12 +43,12 @@ public class Pencil : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            this.pencil.transform.Rotate(0.0f, 0.0f, (float)this.rot);
+            this.pencil.transform.Rotate(0.0f, 0.0f, this.rot);
         }
 
         if (Input.GetKeyDown(KeyCode.X))
         {
-            this.pencil.transform.Rotate(0.0f, 0.0f, (float)-this.rot);
+            this.pencil.transform.Rotate(0.0f, 0.0f, -this.rot);
         }
 
         // Middle click toggles between following the mouse in world space and the default

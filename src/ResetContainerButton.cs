@@ -6,7 +6,7 @@ public class ResetContainerButton : MonoBehaviour
 
     void Start()
     {
-        this.container = GameObject.Find("Container").gameObject;
+        this.container = GameObject.Find("Container");
     }
 
     public void ResetContainer()

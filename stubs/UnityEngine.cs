@@ -68,8 +68,6 @@ public class GameObject : Object
         Player.Objects.Add(this);
     }
 
-    public GameObject gameObject => this;
-
     public Transform transform => this.GetComponent<Transform>();
 
     public bool activeInHierarchy => this.activeSelf && (this.transform.parent?.gameObject.activeInHierarchy ?? true);
