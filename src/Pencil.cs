@@ -7,8 +7,8 @@ public class Pencil : MonoBehaviour
     private GameObject pencil = null;
     public GameObject lead = null;
     public Slider red = null, green = null, blue = null;
-    private MeshRenderer pencilColor = null;
-    private MeshRenderer leadColor = null;
+    private MeshRenderer pencilRenderer = null;
+    private MeshRenderer leadRenderer = null;
     private InputField input = null;
     public Color color;
     private bool travelMode = false;
@@ -20,8 +20,8 @@ public class Pencil : MonoBehaviour
     {
         this.container = GameObject.Find("Container");
         this.pencil = GameObject.Find("Pencil");
-        this.leadColor = lead.GetComponent<MeshRenderer>();
-        this.pencilColor = this.transform.GetComponent<MeshRenderer>();
+        this.leadRenderer = lead.GetComponent<MeshRenderer>();
+        this.pencilRenderer = this.transform.GetComponent<MeshRenderer>();
         this.input = GameObject.Find("DegreesField").GetComponent<InputField>();
         this.OnEdit();
     }
@@ -96,15 +96,15 @@ public class Pencil : MonoBehaviour
     {
         // Starting from the material colour keeps the struct intact; only r, g, b and a are
         // replaced.
-        this.color = pencilColor.material.color;
+        this.color = pencilRenderer.material.color;
 
         this.color.r = this.red.value;
         this.color.g = this.green.value;
         this.color.b = this.blue.value;
         this.color.a = 1.0f;
-        pencilColor.material.color = this.color;
+        pencilRenderer.material.color = this.color;
 
         // Emission mirrors the colour so the pen glows in the same shade.
-        this.pencilColor.material.SetColor("_EmissionColor", this.color);
+        this.pencilRenderer.material.SetColor("_EmissionColor", this.color);
     }
 }
