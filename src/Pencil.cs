@@ -70,8 +70,9 @@ public class Pencil : MonoBehaviour
     {
         if(travelMode)
         {
+        Camera camera = Camera.main;
         // At depth 0 every screen point is the camera itself.
-        Vector3 currentPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition + new Vector3(0, 0, -Camera.main.transform.position.z));
+        Vector3 currentPosition = camera.ScreenToWorldPoint(Input.mousePosition + new Vector3(0, 0, -camera.transform.position.z));
         // Keeps the pen on the z = 0 drawing plane whatever the camera depth.
         currentPosition.z = 0;
             this.gameObject.transform.position = currentPosition;
